@@ -53,6 +53,9 @@ namespace WindowsApplication2
 		public int RomFileLength;
 		public int FlagOf0Palet;
 
+		// 表示中のキャラクターのデータ (先頭2バイトが顔グラフィック番号)
+		public long PalNoAddr;
+
 		public System.Drawing.Color[] paletSet = new Color[16];
 
 		public Form1()
@@ -381,7 +384,7 @@ namespace WindowsApplication2
 		{
 			int NowChara, j, i, k, l;
 
-			long PalAddr, PalNoAddr, IconAddr;
+			long PalAddr, IconAddr;
 	
 			long StartAddrCheck1 = 0xB7012;
 			long StartAddrCheck2 = 0x019966;
