@@ -217,8 +217,8 @@ namespace SuperRobotWar4_UnitEditer
 			br.Close();
 			fs.Close();
 
-			// マッピング〜デコード
-			this.DeCodeMaping();
+			// マッピング〜デコード、タイル欄の表示
+			this.UnitNumber_ValueChanged(sender, e);
 		}
 
 		public void DeCodeMaping()
@@ -525,7 +525,8 @@ namespace SuperRobotWar4_UnitEditer
 			
 			for (int i = 1; i < MaxUnitNum; ++i) {
 				int a = byt[TileOffSet + 2 * i] + byt[TileOffSet + 2 * i + 1] * 256;
-				if ((a) > (TileAddr & 0xffff)) {
+				// ポインタはヘッダなしのアドレス (MaxAddr - 0x67c07 がヘッダ分)
+				if ((a) > ((TileAddr - (MaxAddr - 0x67c07)) & 0xffff)) {
 					a -= 4;
 					byt[TileOffSet + 2 * i] = (byte)((a) & 0xff);
 					byt[TileOffSet + 2 * i + 1] = (byte)((a & 0xff00) >> 8);
@@ -557,7 +558,8 @@ namespace SuperRobotWar4_UnitEditer
 			
 			for (int i = 1; i < MaxUnitNum; ++i) {
 				int a = byt[TileOffSet + 2 * i] + byt[TileOffSet + 2 * i + 1] * 256;
-				if ((a) > (TileAddr & 0xffff)) {
+				// ポインタはヘッダなしのアドレス (MaxAddr - 0x67c07 がヘッダ分)
+				if ((a) > ((TileAddr - (MaxAddr - 0x67c07)) & 0xffff)) {
 					a += 4;
 					byt[TileOffSet + 2 * i] = (byte)((a) & 0xff);
 					byt[TileOffSet + 2 * i + 1] = (byte)((a & 0xff00) >> 8);
