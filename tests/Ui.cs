@@ -10,6 +10,16 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+// Each test closes the windows that it leaves open.
+public abstract class UiTest : IDisposable
+{
+	public void Dispose()
+	{
+		foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+			f.Dispose();
+	}
+}
+
 // Drives the programs' own windows: their controls, Mono's file dialogs and message boxes, and
 // what they drew on the screen. Also builds the ROM images and bitmaps that the tests open.
 static class Ui
@@ -100,6 +110,25 @@ static class Ui
 		return bmp.GetPixel(0, 0);
 	}
 
+	// The one open window of type T.
+	public static T Opened<T>() where T : Form
+	{
+		return Application.OpenForms.OfType<T>().Single();
+	}
+
+	// Checks rows from..7 of an 8x8 piece drawn at (x, y) from the tile of Packed: pixels 1, 2,
+	// 4, 8 in colours 0, 1, 3, 7, then nothing over the black bg0.
+	public static void AssertPiece(Control box, int x, int y, int from)
+	{
+		int[] shown = { 0, 1, 3, 7 };
+		for (int row = from; row < 8; row++)
+		{
+			for (int col = 0; col < 4; col++)
+				AssertColor(Shown(Colours15[shown[col]]), Pixel(box, (x + col) * 2 + 1, (y + row) * 2 + 1));
+			AssertColor(Color.Black, Pixel(box, (x + 5) * 2 + 1, (y + row) * 2 + 1));
+		}
+	}
+
 	public static void AssertColor(Color expected, Color actual)
 	{
 		Assert.Equal(expected.ToArgb(), actual.ToArgb());
@@ -127,10 +156,12 @@ static class Ui
 				rom[addr++] = (byte)(v >> (8 * i));
 	}
 
+	// A new file that holds data, or a path to save to where data is null.
 	public static string File(byte[] data, string ext)
 	{
 		string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ext);
-		System.IO.File.WriteAllBytes(path, data);
+		if (data != null)
+			System.IO.File.WriteAllBytes(path, data);
 		return path;
 	}
 
