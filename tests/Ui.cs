@@ -73,6 +73,7 @@ static class Ui
 	{
 		var texts = new List<string>();
 		var queue = new Queue<string>(answers);
+		var seen = new HashSet<Form>();
 		var done = new HashSet<Form>();
 		var timer = new Timer { Interval = 50 };
 		timer.Tick += (s, e) =>
@@ -81,7 +82,8 @@ static class Ui
 			{
 				string answer = queue.Count > 0 ? queue.Peek() : null;
 				var combo = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-				if (done.Contains(f) || (combo == null && f.GetType().Name != "MessageBoxForm")) continue;
+				// A dialog is answered at the tick after the one that first sees it shown.
+				if (done.Contains(f) || !f.Visible || (combo == null && f.GetType().Name != "MessageBoxForm") || seen.Add(f)) continue;
 				done.Add(f);
 				if (answer != null) queue.Dequeue();
 				if (combo != null)
