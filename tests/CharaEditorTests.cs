@@ -59,12 +59,7 @@ public class CharaEditorTests : UiTest
 	[Fact]
 	public void StartOpensTheWindow()
 	{
-		Ui.Start(typeof(Form1).Assembly, win =>
-		{
-			Assert.IsType<Form1>(win);
-			Assert.True(win.Visible);
-			Assert.Equal(16, win.Icon.Width);
-		});
+		Ui.AssertStarts<Form1>();
 	}
 
 	[Fact]

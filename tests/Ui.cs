@@ -60,6 +60,17 @@ static class Ui
 		if (failure != null) throw failure;
 	}
 
+	// Starts the program of window T through its Main and checks that the window opens.
+	public static void AssertStarts<T>() where T : Form
+	{
+		Start(typeof(T).Assembly, win =>
+		{
+			Assert.IsType<T>(win);
+			Assert.True(win.Visible);
+			Assert.Equal(16, win.Icon.Width);
+		});
+	}
+
 	public static T Show<T>(T form) where T : Form
 	{
 		form.Show();

@@ -48,12 +48,7 @@ public class UnitEditorTests : UiTest
 	[Fact]
 	public void StartOpensTheWindow()
 	{
-		Ui.Start(typeof(MainWindow).Assembly, win =>
-		{
-			Assert.IsType<MainWindow>(win);
-			Assert.True(win.Visible);
-			Assert.Equal(16, win.Icon.Width);
-		});
+		Ui.AssertStarts<MainWindow>();
 	}
 
 	[Fact]
