@@ -7,12 +7,12 @@ using Xunit;
 
 public class UnitEditorTests : UiTest
 {
-	// Unit u's record sits at 0xBA000 + 0x40 * u and names graphic g in its bytes 2-3. The tables
+	// Unit u's record sits at 0xBA000 + 0x40 * u: A5 00, then graphic g in bytes 2-3. The tables
 	// at 0x40054 and 0x40009 point at the map and colour tables where 001 finds them too.
 	static void Unit(byte[] rom, int u, int g)
 	{
 		Ui.Put(rom, 0xB9311 + 2 * u, 2, 0xA000 + 0x40 * u);
-		Ui.Put(rom, 0xBA002 + 0x40 * u, 2, g);
+		Ui.Put(rom, 0xBA000 + 0x40 * u, 2, 0xA5, g);
 	}
 
 	// Unit 1 shows graphic 1: the tile of Packed at X -8, Y 4 and a 16x16 piece at X 32, Y 16.
@@ -156,6 +156,13 @@ public class UnitEditorTests : UiTest
 
 	static readonly Color[] BmpColours = Enumerable.Range(0, 15).Select(i => Color.FromArgb(i * 16, 255 - i * 16, i * 8)).ToArray();
 
+	static byte[] Bytes3(int n)
+	{
+		var bytes = new byte[3];
+		Ui.Put(bytes, 0, 3, n);
+		return bytes;
+	}
+
 	static UnitEncoder Encoder(MainWindow win, byte[] bmp)
 	{
 		Ui.Click(win, "UnitEncordeBtn");
@@ -176,7 +183,7 @@ public class UnitEditorTests : UiTest
 		texts.AddRange(Ui.Answer(() => Ui.Click(enc, "SavePaletBtn"), "OK"));
 		Assert.Equal(new[] { "ファイル変換完了しました。", "ユニットを書き込みましたよ。", "パレットを書き込みましたよ。" }, texts);
 		Assert.True(enc.EncodeLength < 1024);
-		Assert.Equal(new byte[] { 0x00, 0x00, 0xF0 }, win.byt.Skip(0x160003).Take(3));
+		Assert.Equal(Bytes3(0xF00000), win.byt.Skip(0x160003).Take(3));
 		Assert.Equal(Ui.Tiles(32, 16, Picture), win.UnpackedPix.Take(win.DecodedLength));
 		for (int i = 0; i < 15; i++)
 			Ui.AssertColor(Color.FromArgb(BmpColours[i].R & 0xF8, BmpColours[i].G & 0xF8, BmpColours[i].B & 0xF8), win.paletSet[i]);
@@ -215,8 +222,8 @@ public class UnitEditorTests : UiTest
 		Ui.Answer(() => { Ui.Click(enc, "EncodeBtn"); Ui.Click(enc, "SaveBinFile"); }, "OK", "OK");
 		var saved = Saved(win);
 		Assert.Equal(0x400000, saved.Length);
-		Assert.Equal(saved.Skip(0x3FFFFD), new[] { 0x300000 + first + enc.EncodeLength }.SelectMany(n => new[] { (byte)n, (byte)(n >> 8), (byte)(n >> 16) }));
-		Assert.Equal(new[] { 0xF00000 + first }.SelectMany(n => new[] { (byte)n, (byte)(n >> 8), (byte)(n >> 16) }), saved.Skip(0x160006).Take(3));
+		Assert.Equal(Bytes3(0x300000 + first + enc.EncodeLength), saved.Skip(0x3FFFFD));
+		Assert.Equal(Bytes3(0xF00000 + first), saved.Skip(0x160006).Take(3));
 		Assert.Equal(Ui.Tiles(16, 16, (x, y) => x % 16), win.UnpackedPix.Take(win.DecodedLength));
 	}
 
@@ -228,6 +235,7 @@ public class UnitEditorTests : UiTest
 		var param = Ui.Opened<UnitParam>();
 		var number = Ui.Get<NumericUpDown>(param, "ParamNumber");
 		var value = Ui.Get<NumericUpDown>(param, "ParamValue");
+		Assert.Equal(0xA5, value.Value);
 		number.Value = 2;
 		Assert.Equal(1, value.Value);
 		value.Value = 2;
