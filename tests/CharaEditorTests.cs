@@ -33,9 +33,7 @@ public class CharaEditorTests : UiTest
 
 	static Form1 Opened(byte[] rom)
 	{
-		var win = Ui.Show(new Form1());
-		Ui.Answer(() => Ui.Click(win, "button1"), Ui.File(rom, ".smc"));
-		return win;
+		return Ui.Open(new Form1(), "button1", rom);
 	}
 
 	static void AssertPortrait(Form1 win, Func<int, int, int> portrait)

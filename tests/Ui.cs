@@ -78,6 +78,14 @@ static class Ui
 		return form;
 	}
 
+	// Shows the window and opens rom through its Open button and file dialog.
+	public static T Open<T>(T win, string button, byte[] rom) where T : Form
+	{
+		Show(win);
+		Answer(() => Click(win, button), File(rom, ".smc"));
+		return win;
+	}
+
 	// Runs act while a timer answers, in turn, each dialog that it opens: a file dialog with a
 	// path, a message box with the text of one of its buttons. Returns the message box texts.
 	public static List<string> Answer(Action act, params string[] answers)

@@ -33,9 +33,7 @@ public class UnitEditorTests : UiTest
 
 	static MainWindow Opened(byte[] rom)
 	{
-		var win = Ui.Show(new MainWindow());
-		Ui.Answer(() => Ui.Click(win, "OpenBtn"), Ui.File(rom, ".smc"));
-		return win;
+		return Ui.Open(new MainWindow(), "OpenBtn", rom);
 	}
 
 	static byte[] Saved(MainWindow win)

@@ -17,9 +17,7 @@ public class UnitViewTests : UiTest
 
 	static MainWindow Opened(byte[] rom)
 	{
-		var win = Ui.Show(new MainWindow());
-		Ui.Answer(() => Ui.Click(win, "OpenBtn"), Ui.File(rom, ".smc"));
-		return win;
+		return Ui.Open(new MainWindow(), "OpenBtn", rom);
 	}
 
 	static void AssertPiece(MainWindow win, int x, int y)
