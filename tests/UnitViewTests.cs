@@ -53,6 +53,13 @@ public class UnitViewTests : UiTest
 		texts.AddRange(Ui.Answer(() => Ui.Click(win, "OpenBtn"), Ui.File(new byte[0x20000], ".smc"), "OK"));
 		Assert.Equal(new[] { "第四次スパロボのロムじゃねーです。", "なんか、ファイルがおかしいかもです。" }, texts);
 		Assert.Equal(rom, win.byt);
+
+		// A refused file keeps the header flag of a ROM behind a copier header.
+		win = Opened(Ui.WithHeader(rom));
+		Ui.Answer(() => Ui.Click(win, "OpenBtn"), Ui.File(wrong, ".smc"), "OK");
+		Assert.Equal(1, win.FlagOfCheckHeader);
+		Ui.Get<NumericUpDown>(win, "UnitNumber").Value = 2;
+		Assert.Equal("Unit :172200\r\nTile :067220\r\nPalet:066240\r\n", Ui.Get<Control>(win, "textBox1").Text);
 	}
 
 	[Fact]

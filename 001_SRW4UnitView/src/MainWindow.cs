@@ -139,8 +139,6 @@ namespace SRW4UnitView
             FileStream fs = File.OpenRead(filename);
             BinaryReader br = new BinaryReader(fs);
 
-            RomFileLength = (int)fs.Length;
-
             byte[] b = new byte[fs.Length];
             b = br.ReadBytes((int)fs.Length);
 
@@ -165,7 +163,7 @@ namespace SRW4UnitView
             
             
             //ファイル先頭から512バイトが、スーファミのヘッダかどうかチェック
-            FlagOfCheckHeader = -1;//不正なロムファイルだ
+            int HeaderFlag = -1;//不正なロムファイルだ
             // The internal game title is read at 0xFFC0, or 512 bytes later when a copier header
             // comes first. Only the first 16 characters are compared, so the final "4" is never
             // checked.
@@ -180,7 +178,7 @@ namespace SRW4UnitView
                         return;
                     }
                 }
-                FlagOfCheckHeader = 0;//箱なし
+                HeaderFlag = 0;//箱なし
             }
             else if (b[SRW4HeaderPt + 512] == 0x53)//箱あり
             {
@@ -192,9 +190,9 @@ namespace SRW4UnitView
                         return;
                     }
                 }
-                FlagOfCheckHeader = 1;//箱あり
+                HeaderFlag = 1;//箱あり
             }
-            if (FlagOfCheckHeader == -1)
+            if (HeaderFlag == -1)
             {
                 MessageBox.Show("なんか、ファイルがおかしいかもです。", "えらー？", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 return;
@@ -202,9 +200,11 @@ namespace SRW4UnitView
 
 
 
-            // The ROM buffer and the header flag are replaced only after the title matches, so a
-            // rejected file keeps the previous image.
+            // The ROM buffer, the header flag and the length are replaced only after the title
+            // matches, so a rejected file keeps the previous image.
             byt = b;
+            FlagOfCheckHeader = HeaderFlag;
+            RomFileLength = (int)fs.Length;
             br.Close();
             fs.Close();
 
