@@ -76,6 +76,13 @@ public class CharaEditorTests : UiTest
 		other[0xFFC0] = 0;
 		Assert.Equal(new[] { "なんか、ファイルがおかしいかもです。" }, Ui.Answer(() => Ui.Click(win, "button1"), Ui.File(other, ".smc"), "OK"));
 		Assert.Equal(Image(), win.byt);
+
+		// A refused file keeps the header flag of a ROM behind a copier header.
+		win = Opened(Ui.WithHeader(Image()));
+		Ui.Answer(() => Ui.Click(win, "button1"), Ui.File(other, ".smc"), "OK");
+		Assert.Equal(1, win.FlagOfCheckHeader);
+		Chara(win).Value = 2;
+		AssertPortrait(win, Portrait(3));
 	}
 
 	[Fact]

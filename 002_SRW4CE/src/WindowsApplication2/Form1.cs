@@ -296,16 +296,15 @@ namespace WindowsApplication2
 								
 			FileStream Fs = File.OpenRead( strFileName );
 			BinaryReader br = new BinaryReader( Fs );
-			RomFileLength = (int)(Fs.Length);
 
 			byte[] dt2 = new byte[ Fs.Length ];
 	
 			dt2 = br.ReadBytes( (int)(Fs.Length) );
 
-			FlagOfCheckHeader = -1;
+			int headerFlag = -1;
 
-			// Which branch matches sets FlagOfCheckHeader to 0 or 1. Every address in decode and
-			// encode adds 512 when it is 1, so this flag must be set before DeCodeMaping runs.
+			// Which branch matches sets headerFlag to 0 or 1. Every address in decode and encode
+			// adds 512 when FlagOfCheckHeader is 1, so it must be set before DeCodeMaping runs.
 			if(dt2[romHEADER] == SUPERROBOTWARS4[0])
 			{
 				// Only the first 16 bytes are compared, although the signature array holds 17.
@@ -321,7 +320,7 @@ namespace WindowsApplication2
 						return;
 					}
 				}
-				FlagOfCheckHeader = 0;
+				headerFlag = 0;
 			}
 			else if(dt2[romHEADER + 512] == SUPERROBOTWARS4[0])
 			{
@@ -337,9 +336,9 @@ namespace WindowsApplication2
 						return;
 					}
 				}
-				FlagOfCheckHeader = 1;
+				headerFlag = 1;
 			}
-			if(FlagOfCheckHeader == -1)
+			if(headerFlag == -1)
 			{
 				MessageBox.Show("なんか、ファイルがおかしいかもです。",
 					"えらー？",
@@ -349,9 +348,11 @@ namespace WindowsApplication2
 				return;
 			}
 
-			// The loaded bytes replace the buffer only after the header check passes. A rejected
-			// file leaves the previous image in place.
+			// The loaded bytes, their header flag and length replace the current ones only after
+			// the header check passes. A rejected file leaves the previous image in place.
 			byt = dt2;
+			FlagOfCheckHeader = headerFlag;
+			RomFileLength = (int)(Fs.Length);
 
 			br.Close();
 			Fs.Close();
