@@ -64,6 +64,13 @@ public class UnitEditorTests : UiTest
 		win = Opened(Ui.WithHeader(Image()));
 		Assert.Equal(1, win.FlagOfCheckHeader);
 		Ui.AssertPiece(Ui.Get<Control>(win, "UnitViewBox"), 72, 100, 6);
+
+		// A refused file keeps the header flag and the length of the open ROM.
+		Ui.Answer(() => Ui.Click(win, "OpenBtn"), Ui.File(other, ".smc"), "OK");
+		Assert.Equal(1, win.FlagOfCheckHeader);
+		Ui.Get<NumericUpDown>(win, "UnitNumber").Value = 2;
+		Assert.Equal(new long[] { 0x172200, 0x67220, 0x66240 }, new[] { win.UnitAddr, win.TileAddr, win.PalAddr });
+		Assert.Equal(0x180200, Saved(win).Length);
 	}
 
 	[Fact]

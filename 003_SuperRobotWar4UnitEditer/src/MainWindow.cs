@@ -182,14 +182,14 @@ namespace SuperRobotWar4_UnitEditer
 
 			FileStream fs = File.OpenRead(FileName);
 			BinaryReader br = new BinaryReader(fs);
-			RomFileLength = (int) fs.Length;
 			byte[] Source = new byte[fs.Length];
 			Source = br.ReadBytes((int)fs.Length);
 			
 			UnitGraph = 0xffc0;
 			byte[] SuperRobotR = { 0x53, 0x55, 0x50, 0x45, 0x52, 0x20, 0x52, 0x4F, 0x42, 0x4F, 0x54, 0x20, 0x57, 0x41, 0x52, 0x53, 0x34 };
 
-			FlagOfCheckHeader = -1;
+			// 読めたロムに替えるまで、今のヘッダの有無とファイル長はそのまま
+			int HeaderFlag = -1;
 			if (Source[UnitGraph] == SuperRobotR[0]) {
 				for (int i = 0; i < 16; ++i) {
 					if (Source[UnitGraph + i] != SuperRobotR[i]) {
@@ -197,7 +197,7 @@ namespace SuperRobotWar4_UnitEditer
 						return;
 					}
 				}
-				FlagOfCheckHeader = 0;
+				HeaderFlag = 0;
 			} else if (Source[UnitGraph + 0x200] == SuperRobotR[0]) {
 				for (int i = 0; i < 16; ++i) {
 					if (Source[UnitGraph + 0x200 + i] != SuperRobotR[i]) {
@@ -205,14 +205,16 @@ namespace SuperRobotWar4_UnitEditer
 						return;
 					}
 				}
-				FlagOfCheckHeader = 1;
+				HeaderFlag = 1;
 			}
-			if (FlagOfCheckHeader == -1) {
+			if (HeaderFlag == -1) {
 				MessageBox.Show("なんか、ファイルがおかしいかもです。", "えらー？", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 				return;
 
 			}
 			Source.CopyTo(this.byt , 0);
+			FlagOfCheckHeader = HeaderFlag;
+			RomFileLength = (int) fs.Length;
 			// ファイルの そーくっ
 			br.Close();
 			fs.Close();
