@@ -10,13 +10,15 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test closes the windows that it leaves open.
+// Each test closes the windows that it leaves open and removes the files that it made.
 public abstract class UiTest : IDisposable
 {
 	public void Dispose()
 	{
 		foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 			f.Dispose();
+		if (Directory.Exists(Ui.Folder))
+			Directory.Delete(Ui.Folder, true);
 	}
 }
 
@@ -177,10 +179,16 @@ static class Ui
 				rom[addr++] = (byte)(v >> (8 * i));
 	}
 
+	// The folder of the files that a test makes. Mono's file dialog makes thumbnails of the images
+	// in the folder that it shows and deadlocks when it is closed meanwhile, so the folder holds no
+	// more than one test's few bitmaps.
+	public static readonly string Folder = Path.Combine(Path.GetTempPath(), "SRW4Tools.Tests");
+
 	// A new file that holds data, or a path to save to where data is null.
 	public static string File(byte[] data, string ext)
 	{
-		string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ext);
+		Directory.CreateDirectory(Folder);
+		string path = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ext);
 		if (data != null)
 			System.IO.File.WriteAllBytes(path, data);
 		return path;
