@@ -51,7 +51,8 @@ public class UnitViewTests : UiTest
 		wrong[0xFFC3] = (byte)'A';
 		var texts = Ui.Answer(() => Ui.Click(win, "OpenBtn"), Ui.File(wrong, ".smc"), "OK");
 		texts.AddRange(Ui.Answer(() => Ui.Click(win, "OpenBtn"), Ui.File(new byte[0x20000], ".smc"), "OK"));
-		Assert.Equal(new[] { "第四次スパロボのロムじゃねーです。", "なんか、ファイルがおかしいかもです。" }, texts);
+		texts.AddRange(Ui.Answer(() => Ui.Click(win, "OpenBtn"), Ui.File(new byte[0x8000], ".smc"), "OK"));
+		Assert.Equal(new[] { "第四次スパロボのロムじゃねーです。", "なんか、ファイルがおかしいかもです。", "なんか、ファイルがおかしいかもです。" }, texts);
 		Assert.Equal(rom, win.byt);
 
 		// A refused file keeps the header flag of a ROM behind a copier header.
@@ -65,8 +66,11 @@ public class UnitViewTests : UiTest
 	[Fact]
 	public void UnitNumberUnpacksAndDrawsTheUnit()
 	{
-		var win = Opened(Image());
+		// Before a ROM is open, a change of Unit No. draws nothing; Open then draws that unit.
+		var win = Ui.Show(new MainWindow());
 		Ui.Get<NumericUpDown>(win, "UnitNumber").Value = 2;
+		Assert.Equal("", Ui.Get<Control>(win, "textBox1").Text);
+		Ui.Open(win, "OpenBtn", Image());
 		AssertPiece(win, 80, 96);
 		Assert.Equal("Unit :172000\r\nTile :067020\r\nPalet:066040\r\n", Ui.Get<Control>(win, "textBox1").Text);
 		Ui.Get<NumericUpDown>(win, "UnitNumber").Value = 1;

@@ -141,6 +141,8 @@ namespace SRW4UnitView
 
             byte[] b = new byte[fs.Length];
             b = br.ReadBytes((int)fs.Length);
+            br.Close();
+            fs.Close();
 
             byte[] SRW4HeaderCheck = new byte[17];
             SRW4HeaderCheck[0] = 0x53;//S
@@ -168,7 +170,7 @@ namespace SRW4UnitView
             // comes first. Only the first 16 characters are compared, so the final "4" is never
             // checked.
             long SRW4HeaderPt = 0xFFC0;
-            if (b[SRW4HeaderPt] == SRW4HeaderCheck[0])//先頭が一致=箱なし
+            if (b.Length >= SRW4HeaderPt + 16 && b[SRW4HeaderPt] == SRW4HeaderCheck[0])//先頭が一致=箱なし
             {
                 for (int i = 0; i < 16; i++)
                 {
@@ -180,7 +182,7 @@ namespace SRW4UnitView
                 }
                 HeaderFlag = 0;//箱なし
             }
-            else if (b[SRW4HeaderPt + 512] == 0x53)//箱あり
+            else if (b.Length >= SRW4HeaderPt + 512 + 16 && b[SRW4HeaderPt + 512] == 0x53)//箱あり
             {
                 for (int i = 0; i < 16; i++)
                 {
@@ -204,9 +206,7 @@ namespace SRW4UnitView
             // matches, so a rejected file keeps the previous image.
             byt = b;
             FlagOfCheckHeader = HeaderFlag;
-            RomFileLength = (int)fs.Length;
-            br.Close();
-            fs.Close();
+            RomFileLength = b.Length;
 
             // The unit is drawn straight away, using the current spinner value.
             DeCodeMaping();
@@ -255,6 +255,7 @@ namespace SRW4UnitView
             InfoText += "Tile :" + AddrUnitMapPt.ToString("X6") + "\r\n";
             InfoText += "Palet:" + AddrUnitPaletPt.ToString("X6") + "\r\n";
             
+            if (AddrUnitPt < 0) return;
             if (AddrUnitMapPt < 0 || AddrUnitMapPt > 0x300000) return;
             if (AddrUnitPaletPt < 0 || AddrUnitPaletPt > 0x300000) return;
 
@@ -374,10 +375,14 @@ namespace SRW4UnitView
                 }
             }
 
-            // The image is drawn straight onto the control rather than assigned to it, so it is
-            // lost the next time the control repaints.
+            // The image is drawn onto the control and kept as its image for the next repaints;
+            // the one it replaces is released.
             ug.DrawImage(UnitImg, 0, 0);
-            UnitImg.Dispose();
+            ug.Dispose();
+            g.Dispose();
+            Image OldImg = UnitViewBox.Image;
+            UnitViewBox.Image = UnitImg;
+            if (OldImg != null) OldImg.Dispose();
 
             return;
         }
@@ -385,7 +390,8 @@ namespace SRW4UnitView
         private void UnitNumber_ValueChanged(object sender, EventArgs e)
         {
             NowUnit = (int)UnitNumber.Value;
-            // This redraws on every change. Before a ROM is opened, byt is an all-zero buffer.
+            // This redraws on every change. Before a ROM is opened, byt is an all-zero buffer, whose
+            // unit address is negative, so nothing is drawn.
             DeCodeMaping();
         }
     }
