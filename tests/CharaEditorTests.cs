@@ -74,7 +74,8 @@ public class CharaEditorTests : UiTest
 
 		var other = Image();
 		other[0xFFC0] = 0;
-		Assert.Equal(new[] { "なんか、ファイルがおかしいかもです。" }, Ui.Answer(() => Ui.Click(win, "button1"), Ui.File(other, ".smc"), "OK"));
+		Assert.Equal(new[] { "なんか、ファイルがおかしいかもです。", "なんか、ファイルがおかしいかもです。" }, Ui.Answer(() => Ui.Click(win, "button1"), Ui.File(other, ".smc"), "OK")
+			.Concat(Ui.Answer(() => Ui.Click(win, "button1"), Ui.File(new byte[0x8000], ".smc"), "OK")));
 		Assert.Equal(Image(), win.byt);
 
 		// A refused file keeps the header flag of a ROM behind a copier header.

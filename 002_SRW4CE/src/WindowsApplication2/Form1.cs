@@ -301,11 +301,14 @@ namespace WindowsApplication2
 	
 			dt2 = br.ReadBytes( (int)(Fs.Length) );
 
+			br.Close();
+			Fs.Close();
+
 			int headerFlag = -1;
 
 			// Which branch matches sets headerFlag to 0 or 1. Every address in decode and encode
 			// adds 512 when FlagOfCheckHeader is 1, so it must be set before DeCodeMaping runs.
-			if(dt2[romHEADER] == SUPERROBOTWARS4[0])
+			if(dt2.Length >= romHEADER + 16 && dt2[romHEADER] == SUPERROBOTWARS4[0])
 			{
 				// Only the first 16 bytes are compared, although the signature array holds 17.
 				for(i=0;i<16;i++)
@@ -322,7 +325,7 @@ namespace WindowsApplication2
 				}
 				headerFlag = 0;
 			}
-			else if(dt2[romHEADER + 512] == SUPERROBOTWARS4[0])
+			else if(dt2.Length >= romHEADER + 512 + 16 && dt2[romHEADER + 512] == SUPERROBOTWARS4[0])
 			{
 				for(i=0;i<16;i++)
 				{
@@ -352,10 +355,7 @@ namespace WindowsApplication2
 			// the header check passes. A rejected file leaves the previous image in place.
 			byt = dt2;
 			FlagOfCheckHeader = headerFlag;
-			RomFileLength = (int)(Fs.Length);
-
-			br.Close();
-			Fs.Close();
+			RomFileLength = dt2.Length;
 
 			DeCodeMaping();
 
@@ -515,6 +515,7 @@ namespace WindowsApplication2
 			g.DrawRectangle(p, NowPalet * 20, 0, 20, 24);
 			p = new Pen(Color.Red);
 			g.DrawRectangle(p, NowPalet * 20 + 1, 1, 18, 22);
+			g.Dispose();
 					
 			
 			g2 = CharaIcon1.CreateGraphics();
@@ -550,6 +551,8 @@ namespace WindowsApplication2
 					}
 				}
 			}
+			g2.Dispose();
+			g3.Dispose();
 		}
 		
 
@@ -768,10 +771,12 @@ namespace WindowsApplication2
 				byte[] dt3 = new byte[Fs2.Length];
 				dt3 = br2.ReadBytes(((int)Fs2.Length));
 
+				br2.Close();
+				Fs2.Close();
 
 				// Only a 630-byte file is accepted. That is a 118-byte header plus palette,
 				// followed by 512 bytes of 4-bit pixels for 32x32.
-				if(Fs2.Length != 630)
+				if(dt3.Length != 630)
 				{
 					MessageBox.Show("なんか、ファイルがおかしいかもです。",
 						"えらー？",
@@ -781,9 +786,6 @@ namespace WindowsApplication2
 	
 					return;
 				}
-
-				br2.Close();
-				Fs2.Close();
 
 				int i,j;
 
