@@ -54,6 +54,7 @@ namespace SuperRobotWar4_UnitEditer
             TilePosX.Value = -1 + (sbyte)MainWin.byt[MainWin.TileAddr + 1 + SelectTile * 4 + 3];
             TilePosY.Value = -1 + (sbyte)MainWin.byt[MainWin.TileAddr + 1 + SelectTile * 4 + 2];
             TileBankNum.Value = MainWin.byt[MainWin.TileAddr + 1 + SelectTile * 4];
+            TileMode.Checked = MainWin.byt[MainWin.TileAddr + 1 + SelectTile * 4 + 1] == 0x10;
         }
 
         private void CloseTileEdit(object sender, FormClosedEventArgs e)
@@ -173,6 +174,8 @@ namespace SuperRobotWar4_UnitEditer
                 {
                     DisposeTile();
                     MainWin.DeCodeMaping();
+                    // The pieces have moved up by one, so the selection and the fields are read again.
+                    TileNumber_ValueChanged(sender, e);
                 }
                 else
                 {
@@ -195,6 +198,8 @@ namespace SuperRobotWar4_UnitEditer
                 {
                     ExtendTile();
                     MainWin.DeCodeMaping();
+                    // The pieces have moved down by one, so the fields are read again.
+                    TileNumber_ValueChanged(sender, e);
                 }
                 else
                 {
