@@ -59,6 +59,7 @@ public class UnitEditorTests : UiTest
 		var other = Image();
 		other[0xFFC6] = (byte)'X';
 		Assert.Equal(new[] { "第四次スパロボのロムじゃねーです。" }, Ui.Answer(() => Ui.Click(win, "OpenBtn"), Ui.File(other, ".smc"), "OK"));
+		Assert.Equal(new[] { "なんか、ファイルがおかしいかもです。" }, Ui.Answer(() => Ui.Click(win, "OpenBtn"), Ui.File(new byte[0x8000], ".smc"), "OK"));
 		Assert.Equal((byte)'R', win.byt[0xFFC6]);
 
 		win = Opened(Ui.WithHeader(Image()));
@@ -76,9 +77,11 @@ public class UnitEditorTests : UiTest
 	[Fact]
 	public void UnitNumberDrawsTheUnitsGraphicWithNumberedPiecesAnd255ClearsIt()
 	{
-		var win = Opened(Image());
+		// Before a ROM is open, a change of Unit No. draws nothing; Open then draws that unit.
+		var win = Ui.Show(new MainWindow());
 		var box = Ui.Get<Control>(win, "UnitViewBox");
 		Ui.Get<NumericUpDown>(win, "UnitNumber").Value = 2;
+		Ui.Open(win, "OpenBtn", Image());
 		Assert.Equal(2, win.UnitGraphicID);
 		Ui.AssertPiece(box, 80, 96, 6);
 		// The piece's number covers some of its top rows.
@@ -91,9 +94,19 @@ public class UnitEditorTests : UiTest
 	[Fact]
 	public void TileGroupShowsAPieceAndOkWritesIt()
 	{
-		var win = Opened(Image());
-		Ui.Get<NumericUpDown>(win, "TileNumber").Value = 1;
+		var rom = Image();
+		var win = Opened(rom);
+		var tile = Ui.Get<NumericUpDown>(win, "TileNumber");
+		tile.Value = 1;
 		Assert.Equal(new decimal[] { 0, 31, 15 }, new[] { "TileBankNum", "TilePosX", "TilePosY" }.Select(n => Ui.Get<NumericUpDown>(win, n).Value));
+
+		// Unit 2 has one small piece: Tile No. comes back to it, and OK as shown changes nothing.
+		Ui.Get<NumericUpDown>(win, "UnitNumber").Value = 2;
+		Assert.Equal(0, tile.Value);
+		Ui.Click(win, "TileChangeBtn");
+		Assert.Equal(rom, win.byt.Take(rom.Length));
+		Ui.Get<NumericUpDown>(win, "UnitNumber").Value = 1;
+		tile.Value = 1;
 
 		Ui.Get<NumericUpDown>(win, "TileBankNum").Value = 2;
 		Ui.Get<NumericUpDown>(win, "TilePosX").Value = -5;
@@ -108,13 +121,20 @@ public class UnitEditorTests : UiTest
 	{
 		var rom = Image();
 		var win = Opened(rom);
+		var tile = Ui.Get<NumericUpDown>(win, "TileNumber");
+		tile.Value = 1;
 		Ui.Click(win, "TileExtendBtn");
 		Assert.Equal(new byte[] { 3, 0, 0x10, 0x20, 0x20, 0, 0x00, 4, 0xF8 }, win.byt.Skip(0x67010).Take(9));
+		// The fields show the piece that now stands at Tile No.
+		Assert.Equal(-9, Ui.Get<NumericUpDown>(win, "TilePosX").Value);
 		Assert.Equal(rom.Skip(0x67020).Take(5), win.byt.Skip(0x67024).Take(5));
 		Assert.Equal(new byte[] { 0x10, 0x70, 0x24, 0x70 }, win.byt.Skip(0x640C2).Take(4));
 		Assert.Equal(3, win.BankNum);
 
+		// Dispose brings Tile No. back from the piece that is gone.
+		tile.Value = 2;
 		Ui.Click(win, "TileDisposeBtn");
+		Assert.Equal(1, tile.Value);
 		Assert.Equal(rom, win.byt.Take(rom.Length));
 	}
 
@@ -205,10 +225,11 @@ public class UnitEditorTests : UiTest
 		texts.AddRange(Ui.Answer(() => Ui.Click(enc, "SavePaletBtn"), "OK"));
 		texts.AddRange(Ui.Answer(() => Ui.Click(enc, "OpenBMPFile"), Ui.File(Ui.Bmp(64, 16, Picture, BmpColours), ".bmp"), "OK"));
 		texts.AddRange(Ui.Answer(() => Ui.Click(enc, "OpenBMPFile"), Ui.File(Ui.Bmp(128, 12, Picture, BmpColours), ".bmp"), "OK"));
+		texts.AddRange(Ui.Answer(() => Ui.Click(enc, "OpenBMPFile"), Ui.File(Ui.Bmp(128, 136, Picture, BmpColours), ".bmp"), "OK"));
 		Ui.Answer(() => Ui.Click(enc, "OpenBMPFile"), Ui.File(Ui.Bmp(128, 8, Picture, BmpColours), ".bmp"));
 		texts.AddRange(Ui.Answer(() => { Ui.Click(enc, "EncodeBtn"); Ui.Click(enc, "EncodeBtn"); }, "OK", "OK"));
 		Assert.Equal(new[] { "モチツケ。まずはファイルを開くんだ", "先に変換しちゃってよ", "モチツケ。まずはファイルを開くんだ",
-			"幅は１２８限定だってば", "高さが８の倍数じゃなくね？", "ファイル変換完了しました。", "もう変換すんでますよ？" }, texts);
+			"幅は１２８限定だってば", "高さが８の倍数じゃなくね？", "高さは１２８までだってば", "ファイル変換完了しました。", "もう変換すんでますよ？" }, texts);
 		Assert.Equal(Image(), win.byt.Take(0x180000));
 	}
 

@@ -184,13 +184,16 @@ namespace SuperRobotWar4_UnitEditer
 			BinaryReader br = new BinaryReader(fs);
 			byte[] Source = new byte[fs.Length];
 			Source = br.ReadBytes((int)fs.Length);
+			// ファイルの そーくっ
+			br.Close();
+			fs.Close();
 			
 			UnitGraph = 0xffc0;
 			byte[] SuperRobotR = { 0x53, 0x55, 0x50, 0x45, 0x52, 0x20, 0x52, 0x4F, 0x42, 0x4F, 0x54, 0x20, 0x57, 0x41, 0x52, 0x53, 0x34 };
 
 			// 読めたロムに替えるまで、今のヘッダの有無とファイル長はそのまま
 			int HeaderFlag = -1;
-			if (Source[UnitGraph] == SuperRobotR[0]) {
+			if ((Source.Length >= UnitGraph + 16) && (Source[UnitGraph] == SuperRobotR[0])) {
 				for (int i = 0; i < 16; ++i) {
 					if (Source[UnitGraph + i] != SuperRobotR[i]) {
 						MessageBox.Show("第四次スパロボのロムじゃねーです。", "えらー？", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
@@ -198,7 +201,7 @@ namespace SuperRobotWar4_UnitEditer
 					}
 				}
 				HeaderFlag = 0;
-			} else if (Source[UnitGraph + 0x200] == SuperRobotR[0]) {
+			} else if ((Source.Length >= UnitGraph + 0x200 + 16) && (Source[UnitGraph + 0x200] == SuperRobotR[0])) {
 				for (int i = 0; i < 16; ++i) {
 					if (Source[UnitGraph + 0x200 + i] != SuperRobotR[i]) {
 						MessageBox.Show("第四次スパロボのロムじゃねーです。", "えらー？", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
@@ -214,10 +217,7 @@ namespace SuperRobotWar4_UnitEditer
 			}
 			Source.CopyTo(this.byt , 0);
 			FlagOfCheckHeader = HeaderFlag;
-			RomFileLength = (int) fs.Length;
-			// ファイルの そーくっ
-			br.Close();
-			fs.Close();
+			RomFileLength = Source.Length;
 
 			// マッピング〜デコード、タイル欄の表示
 			this.UnitNumber_ValueChanged(sender, e);
@@ -273,6 +273,10 @@ namespace SuperRobotWar4_UnitEditer
 				TileOffSet += 512;
 				PalOffSet += 512;
 				UnitOffSet += 512;
+			}
+			// ロムを開く前のからっぽのバッファではマイナスになる
+			if ((TileOffSet < 0) || (PalOffSet < 0)) {
+				return;
 			}
 
 
@@ -412,6 +416,10 @@ namespace SuperRobotWar4_UnitEditer
             }
 			g.DrawImage(bmp, 0, 0);
             bmp.Dispose();
+			g.Dispose();
+			g0.Dispose();
+			fnt.Dispose();
+			sb.Dispose();
 
 		}
 
@@ -430,6 +438,10 @@ namespace SuperRobotWar4_UnitEditer
 				this.DeCodeMaping();
 
 				MaxTile = BankNum - 1;
+				// タイル数の少ないユニットでは最後のタイルに戻す
+				if (((int)TileNumber.Value > MaxTile) && (MaxTile >= 0)) {
+					TileNumber.Value = MaxTile;
+				}
 				SelectTile = (int)TileNumber.Value;
 				DataInput();
 
@@ -443,6 +455,7 @@ namespace SuperRobotWar4_UnitEditer
 			Graphics Graph;
 			Graph = UnitViewBox.CreateGraphics();
 			Graph.DrawImage(SuperRobotWar4_UnitEditer.Properties.Resources.bg0, 0, 0);
+			Graph.Dispose();
 		}
 		
 
@@ -589,6 +602,7 @@ namespace SuperRobotWar4_UnitEditer
 				if (byt[TileAddr] > 0x01) {
 					this.DisposeTile();
 					this.DeCodeMaping();
+					this.TileNo_ValueChanged(sender, e);
 				} else {
 					MessageBox.Show("これ以上減らせません", "こうしょん", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 				}
@@ -603,6 +617,7 @@ namespace SuperRobotWar4_UnitEditer
 				if (this.CanTileExtend()) {
 					this.ExtendTile();
 					this.DeCodeMaping();
+					this.TileNo_ValueChanged(sender, e);
 				} else {
 					MessageBox.Show("これ以上増やせません", "こうしょん", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 				}
@@ -646,6 +661,7 @@ namespace SuperRobotWar4_UnitEditer
 			TilePosX.Value = -0x01 + (sbyte)byt[TileAddr + 1 + SelectTile * 4 + 3];
 			TilePosY.Value = -0x01 + (sbyte)byt[TileAddr + 1 + SelectTile * 4 + 2];
 			TileBankNum.Value = (byte)(byt[TileAddr + 1 + SelectTile * 4]);
+			TileMode.Checked = (byt[TileAddr + 1 + SelectTile * 4 + 1] == 0x10);
 			
 		}
 

@@ -307,6 +307,12 @@ namespace SuperRobotWar4_UnitEditer
                     MessageBox.Show("高さが８の倍数じゃなくね？", "えらー？", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     return;
                 }
+                // CharaIconMap holds 256 tiles, which is 128 rows of pixels.
+                if (temp / 64 > 128)
+                {
+                    MessageBox.Show("高さは１２８までだってば", "えらー？", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                    return;
+                }
 
 
 
@@ -546,6 +552,10 @@ namespace SuperRobotWar4_UnitEditer
             }
             g2.DrawImage(offScreenBuffer, 0, 0);
             offScreenBuffer.Dispose();
+            g.Dispose();
+            g2.Dispose();
+            drawFont.Dispose();
+            drawBrush.Dispose();
         }
 
         private void RepaintWindow(object sender, PaintEventArgs e)
