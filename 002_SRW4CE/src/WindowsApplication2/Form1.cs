@@ -137,7 +137,7 @@ namespace WindowsApplication2
 			this.CharaIcon1.Size = new System.Drawing.Size(384, 384);
 			this.CharaIcon1.TabIndex = 2;
 			this.CharaIcon1.TabStop = false;
-			this.CharaIcon1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.mouseMove);
+			this.CharaIcon1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.mouseDown);
 			this.CharaIcon1.Paint += new System.Windows.Forms.PaintEventHandler(this.rePaintCB1);
 			// 
 			// openFileDialog1
@@ -297,9 +297,7 @@ namespace WindowsApplication2
 			FileStream Fs = File.OpenRead( strFileName );
 			BinaryReader br = new BinaryReader( Fs );
 
-			byte[] dt2 = new byte[ Fs.Length ];
-	
-			dt2 = br.ReadBytes( (int)(Fs.Length) );
+			byte[] dt2 = br.ReadBytes( (int)(Fs.Length) );
 
 			br.Close();
 			Fs.Close();
@@ -385,7 +383,7 @@ namespace WindowsApplication2
 		{
 			int NowChara, j, i, k, l;
 
-			long PalAddr, IconAddr;
+			long IconAddr, PalAddr;
 	
 			long StartAddrCheck1 = 0xB7012;
 			long StartAddrCheck2 = 0x019966;
@@ -411,29 +409,29 @@ namespace WindowsApplication2
 			// Entries are grouped 64 to a block. Each block has a 2-byte pointer whose bytes give
 			// bits 8-15 and 16-23, and 0xC00000 is subtracted from the result. Example: bytes
 			// 0x80, 0xC8 give 0x8000 + 0xC80000 - 0xC00000 = 0x88000.
-			PalAddr = (long)(byt[StartAddrCheck2 + l / 64 * 2] * 256 + byt[StartAddrCheck2 + l / 64 * 2 + 1] * 65536 - 0xC00000);
+			IconAddr = byt[StartAddrCheck2 + l / 64 * 2] * 256 + byt[StartAddrCheck2 + l / 64 * 2 + 1] * 65536 - 0xC00000;
 			// Each entry is 512 bytes, which is 16 tiles of 32 bytes.
-			PalAddr = PalAddr + 512 * (l % 64);
+			IconAddr = IconAddr + 512 * (l % 64);
 			// The colour data for the same entry is found through a separate little-endian pointer
 			// table in the 0xC0000 area.
-			IconAddr = byt[StartAddrCheck3 + l * 2] + byt[StartAddrCheck3 + l * 2 + 1] * 256 + 0xC0000;
+			PalAddr = byt[StartAddrCheck3 + l * 2] + byt[StartAddrCheck3 + l * 2 + 1] * 256 + 0xC0000;
 
 			if(FlagOfCheckHeader == 1)
 			{
-				PalAddr = PalAddr + 512;
 				IconAddr = IconAddr + 512;
+				PalAddr = PalAddr + 512;
 			}
 
 			//check
-			if(PalAddr < 0 || PalAddr > 0x300000) return;
 			if(IconAddr < 0 || IconAddr > 0x300000) return;
+			if(PalAddr < 0 || PalAddr > 0x300000) return;
 			
 			// Only 15 colours are stored. paletSet[k] holds the colour of pixel index k+1, and
 			// index 0 has no stored colour.
 			for(k=0;k<15;k++)
 			{
 				int PalColor;
-				PalColor  = byt[IconAddr + k * 2] + byt[IconAddr + k * 2 + 1] * 256;
+				PalColor  = byt[PalAddr + k * 2] + byt[PalAddr + k * 2 + 1] * 256;
 				// Each colour is 15 bits, 5 each for R (low), G and B. Every channel is scaled to
 				// 0-248. Example: 0x7FFF gives (248, 248, 248).
 				paletSet[k] = Color.FromArgb((PalColor & 0x001F) << 3, (PalColor & 0x03E0) >> 2, (PalColor & 0x7C00) >> 7);
@@ -450,45 +448,45 @@ namespace WindowsApplication2
 					// A tile is 32 bytes. For row k2, bytes 0 and 1 hold bit-planes 0 and 1, and
 					// bytes 16 and 17 hold planes 2 and 3. Bit 7 is the leftmost pixel. Each of
 					// the following statements extracts one column.
-					CharaIconMap[l2, k2, 0] = ((byt[PalAddr + l2 * 32 + k2 * 2 + 0] & 0x80) >> 7)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 1] & 0x80) >> 6)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 16] & 0x80) >> 5)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 17] & 0x80) >> 4);
+					CharaIconMap[l2, k2, 0] = ((byt[IconAddr + l2 * 32 + k2 * 2 + 0] & 0x80) >> 7)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 1] & 0x80) >> 6)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 16] & 0x80) >> 5)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 17] & 0x80) >> 4);
 
-					CharaIconMap[l2, k2, 1] = ((byt[PalAddr + l2 * 32 + k2 * 2 + 0] & 0x40) >> 6)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 1] & 0x40) >> 5)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 16] & 0x40) >> 4)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 17] & 0x40) >> 3);
+					CharaIconMap[l2, k2, 1] = ((byt[IconAddr + l2 * 32 + k2 * 2 + 0] & 0x40) >> 6)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 1] & 0x40) >> 5)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 16] & 0x40) >> 4)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 17] & 0x40) >> 3);
 
-					CharaIconMap[l2, k2, 2] = ((byt[PalAddr + l2 * 32 + k2 * 2 + 0] & 0x20) >> 5)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 1] & 0x20) >> 4)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 16] & 0x20) >> 3)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 17] & 0x20) >> 2);
+					CharaIconMap[l2, k2, 2] = ((byt[IconAddr + l2 * 32 + k2 * 2 + 0] & 0x20) >> 5)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 1] & 0x20) >> 4)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 16] & 0x20) >> 3)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 17] & 0x20) >> 2);
 
-					CharaIconMap[l2, k2, 3] = ((byt[PalAddr + l2 * 32 + k2 * 2 + 0] & 0x10) >> 4)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 1] & 0x10) >> 3)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 16] & 0x10) >> 2)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 17] & 0x10) >> 1);
+					CharaIconMap[l2, k2, 3] = ((byt[IconAddr + l2 * 32 + k2 * 2 + 0] & 0x10) >> 4)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 1] & 0x10) >> 3)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 16] & 0x10) >> 2)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 17] & 0x10) >> 1);
 
-					CharaIconMap[l2, k2, 4] = ((byt[PalAddr + l2 * 32 + k2 * 2 + 0] & 0x08) >> 3)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 1] & 0x08) >> 2)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 16] & 0x08) >> 1)
-						+ (byt[PalAddr + l2 * 32 + k2 * 2 + 17] & 0x08);
+					CharaIconMap[l2, k2, 4] = ((byt[IconAddr + l2 * 32 + k2 * 2 + 0] & 0x08) >> 3)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 1] & 0x08) >> 2)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 16] & 0x08) >> 1)
+						+ (byt[IconAddr + l2 * 32 + k2 * 2 + 17] & 0x08);
 					
-					CharaIconMap[l2, k2, 5] = ((byt[PalAddr + l2 * 32 + k2 * 2 + 0] & 0x04) >> 2)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 1] & 0x04) >> 1)
-						+ (byt[PalAddr + l2 * 32 + k2 * 2 + 16] & 0x04)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 17] & 0x04) << 1);
+					CharaIconMap[l2, k2, 5] = ((byt[IconAddr + l2 * 32 + k2 * 2 + 0] & 0x04) >> 2)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 1] & 0x04) >> 1)
+						+ (byt[IconAddr + l2 * 32 + k2 * 2 + 16] & 0x04)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 17] & 0x04) << 1);
 
-					CharaIconMap[l2, k2, 6] = ((byt[PalAddr + l2 * 32 + k2 * 2 + 0] & 0x02) >> 1)
-						+ (byt[PalAddr + l2 * 32 + k2 * 2 + 1] & 0x02)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 16] & 0x02) << 1)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 17] & 0x02) << 2);
+					CharaIconMap[l2, k2, 6] = ((byt[IconAddr + l2 * 32 + k2 * 2 + 0] & 0x02) >> 1)
+						+ (byt[IconAddr + l2 * 32 + k2 * 2 + 1] & 0x02)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 16] & 0x02) << 1)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 17] & 0x02) << 2);
 
-					CharaIconMap[l2, k2, 7] = (byt[PalAddr + l2 * 32 + k2 * 2 + 0] & 0x01)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 1] & 0x01) << 1)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 16] & 0x01) << 2)
-						+ ((byt[PalAddr + l2 * 32 + k2 * 2 + 17] & 0x01) << 3);
+					CharaIconMap[l2, k2, 7] = (byt[IconAddr + l2 * 32 + k2 * 2 + 0] & 0x01)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 1] & 0x01) << 1)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 16] & 0x01) << 2)
+						+ ((byt[IconAddr + l2 * 32 + k2 * 2 + 17] & 0x01) << 3);
 
 
 				}
@@ -589,7 +587,7 @@ namespace WindowsApplication2
 			DrawChara();
 		}
 
-		private void mouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void mouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			iDownX = e.X;
 			iDownY = e.Y;
@@ -617,14 +615,11 @@ namespace WindowsApplication2
 
 		private void SelctPalet(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			int i;
-
 			iDownX = e.X;
 			iDownY = e.Y;
 
 			// Each swatch is 20 pixels wide, so x/20 selects the palette slot.
-			i = iDownX / 20;
-			NowPalet = i;
+			NowPalet = iDownX / 20;
 
 			DrawChara();
 		}
@@ -646,7 +641,7 @@ namespace WindowsApplication2
 		{
 			int NowChara,i;
 
-			long PalAddr, PalNoAddr, IconAddr;
+			long IconAddr, PalNoAddr, PalAddr;
 	
 			long StartAddrCheck1 = 0xB7012;
 			long StartAddrCheck2 = 0x019966;
@@ -667,19 +662,19 @@ namespace WindowsApplication2
 
 			i = byt[PalNoAddr] + 256 * (byt[PalNoAddr + 1] % 2);
 
-			PalAddr = (long)(byt[StartAddrCheck2 + i / 64 * 2] * 256 + byt[StartAddrCheck2 + i / 64 * 2 + 1] * 65536 - 0xC00000);
-			PalAddr = PalAddr + 512 * (i % 64);
-			IconAddr = byt[StartAddrCheck3 + i * 2] + byt[StartAddrCheck3 + i * 2 + 1] * 256 + 0xC0000;
+			IconAddr = byt[StartAddrCheck2 + i / 64 * 2] * 256 + byt[StartAddrCheck2 + i / 64 * 2 + 1] * 65536 - 0xC00000;
+			IconAddr = IconAddr + 512 * (i % 64);
+			PalAddr = byt[StartAddrCheck3 + i * 2] + byt[StartAddrCheck3 + i * 2 + 1] * 256 + 0xC0000;
 
 			if(FlagOfCheckHeader == 1)
 			{
-				PalAddr = PalAddr + 512;
-				IconAddr = IconAddr + 512;			
+				IconAddr = IconAddr + 512;
+				PalAddr = PalAddr + 512;			
 			}
 
 			//check
-			if(PalAddr < 0 || PalAddr > 0x300000) return;
 			if(IconAddr < 0 || IconAddr > 0x300000) return;
+			if(PalAddr < 0 || PalAddr > 0x300000) return;
 
 			for(i=0;i<15;i++)
 			{
@@ -687,8 +682,8 @@ namespace WindowsApplication2
 				// This reverses the decode by dropping the low 3 bits of each channel. Example:
 				// 248 becomes 31. Colours changed through the editors lose that precision.
 				PalColor  = (paletSet[i].R >> 3) + ((paletSet[i].G >> 3) << 5) + ((paletSet[i].B >> 3) << 10);
-				byt[IconAddr + i * 2] = (byte)(PalColor & 0xFF);
-				byt[IconAddr + i * 2 + 1] = (byte)((PalColor & 0xFF00) >> 8);
+				byt[PalAddr + i * 2] = (byte)(PalColor & 0xFF);
+				byt[PalAddr + i * 2 + 1] = (byte)((PalColor & 0xFF00) >> 8);
 			}
 
 
@@ -699,7 +694,7 @@ namespace WindowsApplication2
 				{
 					// This is the inverse of the decode. Bit n of each pixel index goes to plane
 					// n, with column 0 at bit 7.
-					byt[PalAddr + l * 32 + k * 2 + 0] = (byte)(((CharaIconMap[l, k, 0] & 0x01) << 7)
+					byt[IconAddr + l * 32 + k * 2 + 0] = (byte)(((CharaIconMap[l, k, 0] & 0x01) << 7)
 						+ ((CharaIconMap[l, k, 1] & 0x01) << 6)
 						+ ((CharaIconMap[l, k, 2] & 0x01) << 5)
 						+ ((CharaIconMap[l, k, 3] & 0x01) << 4) 
@@ -709,7 +704,7 @@ namespace WindowsApplication2
 						+ (CharaIconMap[l, k, 7] & 0x01)
 						);
 
-					byt[PalAddr + l * 32 + k * 2 + 1] = (byte)(((CharaIconMap[l, k, 0] & 0x02) << 6) 
+					byt[IconAddr + l * 32 + k * 2 + 1] = (byte)(((CharaIconMap[l, k, 0] & 0x02) << 6) 
 						+ ((CharaIconMap[l, k, 1] & 0x02) << 5) 
 						+ ((CharaIconMap[l, k, 2] & 0x02) << 4) 
 						+ ((CharaIconMap[l, k, 3] & 0x02) << 3) 
@@ -719,7 +714,7 @@ namespace WindowsApplication2
 						+ ((CharaIconMap[l, k, 7] & 0x02) >> 1)
 						);
 	
-					byt[PalAddr + l * 32 + k * 2 + 16] = (byte)(((CharaIconMap[l, k, 0] & 0x04) << 5) 
+					byt[IconAddr + l * 32 + k * 2 + 16] = (byte)(((CharaIconMap[l, k, 0] & 0x04) << 5) 
 						+ ((CharaIconMap[l, k, 1] & 0x04) << 4) 
 						+ ((CharaIconMap[l, k, 2] & 0x04) << 3) 
 						+ ((CharaIconMap[l, k, 3] & 0x04) << 2) 
@@ -729,7 +724,7 @@ namespace WindowsApplication2
 						+ ((CharaIconMap[l, k, 7] & 0x04) >> 2)
 						);
 
-					byt[PalAddr + l * 32 + k * 2 + 17] = (byte)(((CharaIconMap[l, k, 0] & 0x08) << 4) 
+					byt[IconAddr + l * 32 + k * 2 + 17] = (byte)(((CharaIconMap[l, k, 0] & 0x08) << 4) 
 						+ ((CharaIconMap[l, k, 1] & 0x08) << 3) 
 						+ ((CharaIconMap[l, k, 2] & 0x08) << 2) 
 						+ ((CharaIconMap[l, k, 3] & 0x08) << 1)
@@ -768,8 +763,7 @@ namespace WindowsApplication2
 				FileStream Fs2 = File.OpenRead( strFileName );
 				BinaryReader br2 = new BinaryReader( Fs2 );
 				
-				byte[] dt3 = new byte[Fs2.Length];
-				dt3 = br2.ReadBytes(((int)Fs2.Length));
+				byte[] dt3 = br2.ReadBytes(((int)Fs2.Length));
 
 				br2.Close();
 				Fs2.Close();
