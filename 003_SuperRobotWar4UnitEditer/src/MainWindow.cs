@@ -88,7 +88,7 @@ namespace SuperRobotWar4_UnitEditer
 		{
 			for (int i = 0; i < 8; ++i) {
 				Head[i] = ch%2;
-				ch /= (byte)2;
+				ch /= 2;
 			}
 		}
 		void NextRead()
@@ -171,7 +171,7 @@ namespace SuperRobotWar4_UnitEditer
 
 		private void OpenBtn_Click(object sender, System.EventArgs e)
 		{
-			long UnitGraph;
+			long TitleAddr;
 			// ファイルダイアログを開く
 			if (openFileDialog.ShowDialog() != DialogResult.OK) {
 				return;
@@ -182,28 +182,27 @@ namespace SuperRobotWar4_UnitEditer
 
 			FileStream fs = File.OpenRead(FileName);
 			BinaryReader br = new BinaryReader(fs);
-			byte[] Source = new byte[fs.Length];
-			Source = br.ReadBytes((int)fs.Length);
+			byte[] Source = br.ReadBytes((int)fs.Length);
 			// ファイルの そーくっ
 			br.Close();
 			fs.Close();
 			
-			UnitGraph = 0xffc0;
+			TitleAddr = 0xffc0;
 			byte[] SuperRobotR = { 0x53, 0x55, 0x50, 0x45, 0x52, 0x20, 0x52, 0x4F, 0x42, 0x4F, 0x54, 0x20, 0x57, 0x41, 0x52, 0x53, 0x34 };
 
 			// 読めたロムに替えるまで、今のヘッダの有無とファイル長はそのまま
 			int HeaderFlag = -1;
-			if ((Source.Length >= UnitGraph + 16) && (Source[UnitGraph] == SuperRobotR[0])) {
+			if ((Source.Length >= TitleAddr + 16) && (Source[TitleAddr] == SuperRobotR[0])) {
 				for (int i = 0; i < 16; ++i) {
-					if (Source[UnitGraph + i] != SuperRobotR[i]) {
+					if (Source[TitleAddr + i] != SuperRobotR[i]) {
 						MessageBox.Show("第四次スパロボのロムじゃねーです。", "えらー？", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 						return;
 					}
 				}
 				HeaderFlag = 0;
-			} else if ((Source.Length >= UnitGraph + 0x200 + 16) && (Source[UnitGraph + 0x200] == SuperRobotR[0])) {
+			} else if ((Source.Length >= TitleAddr + 0x200 + 16) && (Source[TitleAddr + 0x200] == SuperRobotR[0])) {
 				for (int i = 0; i < 16; ++i) {
-					if (Source[UnitGraph + 0x200 + i] != SuperRobotR[i]) {
+					if (Source[TitleAddr + 0x200 + i] != SuperRobotR[i]) {
 						MessageBox.Show("第四次スパロボのロムじゃねーです。", "えらー？", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 						return;
 					}
@@ -228,9 +227,9 @@ namespace SuperRobotWar4_UnitEditer
 			// 変数の初期化
 			int i = NowUnit;
 			int j;
-			int rr;
-			int g;
 			int b;
+			int g;
+			int r;
 			int x, y;
 			int u, t, p;
 			int a_pre = 0x40030;
@@ -313,11 +312,11 @@ namespace SuperRobotWar4_UnitEditer
 			}
 
 			for (i = 0; i < 15; ++i) {
-				rr = byt[PalAddr + i * 2] + byt[PalAddr + i * 2 + 1] * 256;
-				b = (rr & 0x001F) << 3;
-				g = (rr & 0x03E0) >> 2;
-				rr = (rr & 0x7C00) >> 7;
-				paletSet[i] =Color.FromArgb(b, g, rr);
+				b = byt[PalAddr + i * 2] + byt[PalAddr + i * 2 + 1] * 256;
+				r = (b & 0x001F) << 3;
+				g = (b & 0x03E0) >> 2;
+				b = (b & 0x7C00) >> 7;
+				paletSet[i] =Color.FromArgb(r, g, b);
 			}
 
 			//unit展開
@@ -660,7 +659,7 @@ namespace SuperRobotWar4_UnitEditer
 		{
 			TilePosX.Value = -0x01 + (sbyte)byt[TileAddr + 1 + SelectTile * 4 + 3];
 			TilePosY.Value = -0x01 + (sbyte)byt[TileAddr + 1 + SelectTile * 4 + 2];
-			TileBankNum.Value = (byte)(byt[TileAddr + 1 + SelectTile * 4]);
+			TileBankNum.Value = byt[TileAddr + 1 + SelectTile * 4];
 			TileMode.Checked = (byt[TileAddr + 1 + SelectTile * 4 + 1] == 0x10);
 			
 		}

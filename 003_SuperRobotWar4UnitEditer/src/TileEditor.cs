@@ -63,7 +63,7 @@ namespace SuperRobotWar4_UnitEditer
 
         private void DisposeTile()
         {
-            int ubyte_max = 242;
+            int maxunitnum = 242;
             // This is the last byte of the mapping area. A copier header in front of the image
             // moves it forward by 0x200.
             int maxaddr = 0x67C07;
@@ -91,7 +91,7 @@ namespace SuperRobotWar4_UnitEditer
 
             //ここからは後方ユニットのマッピングアドレスの再構築
             //ユニットアドレスだけを詰めていく
-            for (int i = 1; i < ubyte_max; i++)
+            for (int i = 1; i < maxunitnum; i++)
             {
                 //マッピングアドレスを取得
                 int maptemp = MainWin.byt[MainWin.TileOffSet + 2 * i] + 0x100 * MainWin.byt[MainWin.TileOffSet + 2 * i + 1];
@@ -110,7 +110,7 @@ namespace SuperRobotWar4_UnitEditer
 
         private void ExtendTile()
         {
-            int ubyte_max = 242;
+            int maxunitnum = 242;
             int maxaddr = 0x67C07;
             if (MainWin.FlagOfCheckHeader == 1) maxaddr += 0x200;
 
@@ -137,7 +137,7 @@ namespace SuperRobotWar4_UnitEditer
 
 
             //ユニットアドレスを再生成
-            for (int i = 1; i < ubyte_max; i++)
+            for (int i = 1; i < maxunitnum; i++)
             {
                 //マッピングアドレスを取得
                 int maptemp = MainWin.byt[MainWin.TileOffSet + 2 * i] + 0x100 * MainWin.byt[MainWin.TileOffSet + 2 * i + 1];

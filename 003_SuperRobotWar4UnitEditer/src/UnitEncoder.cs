@@ -287,8 +287,7 @@ namespace SuperRobotWar4_UnitEditer
                 string fileName = openFileDialog1.FileName;
                 FileStream fs = File.OpenRead(fileName);
                 BinaryReader br = new BinaryReader(fs);
-                byte[] tempByte = new byte[fs.Length];
-                tempByte = br.ReadBytes((int)fs.Length);
+                byte[] tempByte = br.ReadBytes((int)fs.Length);
 
                 // 118 bytes of header are skipped: 14-byte file header, 40-byte info header and 16
                 // four-byte palette entries of a 4-bit bitmap.
@@ -364,7 +363,7 @@ namespace SuperRobotWar4_UnitEditer
                     // 各色８ビットのパレットを５ビットずつ（１５ビット色）に格下げ しょうがないんや
                     temp = (paletSet[j].R >> 3) + ((paletSet[j].G >> 3) << 5) + ((paletSet[j].B >> 3) << 10);
                     PaletBin[j * 2] = (byte)(temp & 255);
-                    PaletBin[(j * 2) + 1] = (byte)(((int)(temp & 65280)) >> 8);
+                    PaletBin[(j * 2) + 1] = (byte)((temp & 65280) >> 8);
                 }
 
                 for (i = 0; i < 16 * (tempByte[22] / 8); i++)
@@ -426,7 +425,6 @@ namespace SuperRobotWar4_UnitEditer
         /// </summary>
         private int ROMDataEndAddr()
         {
-            int i, temp;
             int RomFileLength = 0x300000;
             if (MainWin.FlagOfCheckHeader == 1)
             {
@@ -438,8 +436,7 @@ namespace SuperRobotWar4_UnitEditer
             }
             else
             {
-                temp = MainWin.byt[0x3FFFFD] + MainWin.byt[0x3FFFFE] * 256 + MainWin.byt[0x3FFFFF] * 65536;
-                return temp;
+                return MainWin.byt[0x3FFFFD] + MainWin.byt[0x3FFFFE] * 256 + MainWin.byt[0x3FFFFF] * 65536;
             }
 
         }
