@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Security.Cryptography;
 
 namespace SRW4UnitView
 {
@@ -61,6 +60,8 @@ namespace SRW4UnitView
             while (true)
             {
                 NextRead();//Head[]にコードをセット
+                // A literal-run flag of 1 copies one source byte unchanged; this test comes first
+                // in each step.
                 if (Head[ReadBit] == 1)//Head[]のreadbit番目が1だったら1バイト分直接データを持ってくる
                 {
                     UnpackedPix[WriteByte] = byt[ReadByte];
@@ -75,8 +76,6 @@ namespace SRW4UnitView
                         // A long back-reference reads two big-endian bytes: the top 13 bits give
                         // the distance and the low 3 bits give the length.
                         pt = (byt[ReadByte] * 0x100 + byt[ReadByte + 1]);
-                        // A literal-run flag of 1 copies one source byte unchanged; this test
-                        // comes first in each step.
                         ReadByte += 2;
                         cm = pt;
                         // Setting the top three bits turns the 13-bit distance into a value near
@@ -139,8 +138,7 @@ namespace SRW4UnitView
             FileStream fs = File.OpenRead(filename);
             BinaryReader br = new BinaryReader(fs);
 
-            byte[] b = new byte[fs.Length];
-            b = br.ReadBytes((int)fs.Length);
+            byte[] b = br.ReadBytes((int)fs.Length);
             br.Close();
             fs.Close();
 
@@ -302,25 +300,24 @@ namespace SRW4UnitView
         public void DrawUnit(long PatarnAddr)//パターンデータへのポインタ
         {
             Graphics g, ug;
-            int x, y, j, k, l, m, n, o, p, q;
+            int x, PosX, j, k, l, m, n, PosY, p, q;
             Brush  b;
             Pen p1;
             int MapNo;
 
             // The pattern data starts with an entry count. Each 4-byte entry that follows holds a
             // tile number, a size flag, a signed Y offset and a signed X offset.
-            int mapno = byt[PatarnAddr];
+            int MapNum = byt[PatarnAddr];
 
             ug = UnitViewBox.CreateGraphics();
             Bitmap UnitImg = new Bitmap(320, 320);
             g = Graphics.FromImage(UnitImg);
             g.DrawImage(Properties.Resources.bg0, 0, 0);
-            for (x = 0; x < mapno; x++)
+            for (x = 0; x < MapNum; x++)
             {
-                // The offsets are signed and centred on (80, 96). Note that the names are swapped:
-                // y is used as the horizontal coordinate and o as the vertical one.
-                y = 80+(sbyte)byt[PatarnAddr + 1 + x * 4 + 3];
-                o = 96 + (sbyte)byt[PatarnAddr + 1 + x * 4 + 2];
+                // The offsets are signed and centred on (80, 96).
+                PosX = 80+(sbyte)byt[PatarnAddr + 1 + x * 4 + 3];
+                PosY = 96 + (sbyte)byt[PatarnAddr + 1 + x * 4 + 2];
                 MapNo = byt[PatarnAddr + 1 + x * 4 ];
                 if (byt[PatarnAddr + 1 + x * 4 + 1] == 0)
                 {
@@ -335,12 +332,12 @@ namespace SRW4UnitView
                                 b = new SolidBrush(paletSet[(UnitMap[MapNo, j, k] & 0xF) - 1]);
                                 // Every pixel is drawn at double size, so an 8-pixel tile covers
                                 // 16 screen pixels.
-                                g.FillRectangle(b, (y + k) * 2, (o + j) * 2, 2, 2);
+                                g.FillRectangle(b, (PosX + k) * 2, (PosY + j) * 2, 2, 2);
                             }
                         }
                     }
                     p1 = new Pen(Color.Red);
-                    g.DrawRectangle(p1, y * 2, o * 2, 16, 16);
+                    g.DrawRectangle(p1, PosX * 2, PosY * 2, 16, 16);
                 }
                 else if (byt[PatarnAddr + 1 + x * 4 + 1] == 0x10)
                 {
@@ -351,27 +348,27 @@ namespace SRW4UnitView
                             if ((UnitMap[MapNo, j, k] & 0xF) != 0)
                             {
                                 b = new SolidBrush(paletSet[(UnitMap[MapNo, j, k] & 0xF) - 1]);
-                                g.FillRectangle(b, (y + k) * 2, (o + j) * 2, 2, 2);
+                                g.FillRectangle(b, (PosX + k) * 2, (PosY + j) * 2, 2, 2);
                             }
                             if ((UnitMap[MapNo+1, j, k] & 0xF) != 0)
                             {
                                 b = new SolidBrush(paletSet[(UnitMap[MapNo+1, j, k] & 0xF) - 1]);
-                                g.FillRectangle(b, (y + k+8) * 2, (o + j) * 2, 2, 2);
+                                g.FillRectangle(b, (PosX + k+8) * 2, (PosY + j) * 2, 2, 2);
                             }
                             if ((UnitMap[MapNo+16, j, k] & 0xF) != 0)
                             {
                                 b = new SolidBrush(paletSet[(UnitMap[MapNo+16, j, k] & 0xF) - 1]);
-                                g.FillRectangle(b, (y + k) * 2, (o + j+8) * 2, 2, 2);
+                                g.FillRectangle(b, (PosX + k) * 2, (PosY + j+8) * 2, 2, 2);
                             }
                             if ((UnitMap[MapNo+17, j, k] & 0xF) != 0)
                             {
                                 b = new SolidBrush(paletSet[(UnitMap[MapNo+17, j, k] & 0xF) - 1]);
-                                g.FillRectangle(b, (y + k +8) * 2, (o + j + 8) * 2, 2, 2);
+                                g.FillRectangle(b, (PosX + k +8) * 2, (PosY + j + 8) * 2, 2, 2);
                             }
                         }
                     }
                     p1 = new Pen(Color.Red);
-                    g.DrawRectangle(p1, y * 2, o * 2, 32, 32);
+                    g.DrawRectangle(p1, PosX * 2, PosY * 2, 32, 32);
                 }
             }
 
